@@ -75,6 +75,7 @@ public partial class User_Left : System.Web.UI.Page
                     ImgCode.ImageUrl = rpath;
                     Mcode.ImageUrl = "QrCode/" + aa + random_filename + exName;
                     Mcode.CreateTime = System.DateTime.Now;
+                    Bcode.GetInsert(Mcode);
 
                 }
 

@@ -57,7 +57,7 @@ public partial class User_SetSecondPWDWeb : BasePage
     }
     protected void close_Click(object sender, EventArgs e)
     {
-        string s = "1";
+        string s = "";
 
         int userid = this.currentUser;
         string fileurl = "/user/SetSecondPwd.aspx,";
@@ -73,7 +73,7 @@ public partial class User_SetSecondPWDWeb : BasePage
             
             for (int i = 0; i <= arr.Length - 1; i++)
             {
-                if (arr[i].ToLower() != fileurl.ToLower()) {s = arr[i] + ",";}
+                if (arr[i] != "" && (arr[i] + ",").ToLower() != fileurl.ToLower()) {s += arr[i] + ",";}
                 
             }
             BDULogic.GSManageLogic.UpdateSeturl(userid, s);

@@ -33,6 +33,7 @@ public partial class Uploadify : System.Web.UI.Page
                 if (s.ToLower().Contains("uploadfileext"))
                 {
                     string exts = (s.Split('=')[1] == "*" || s.Split('=')[1] == "") ? m_FileExtArr : s.Split('=')[1];
+                    type = "";
                     FileExr = exts.Split('|');
                     for (i = 0; i < FileExr.Length; i++)
                     {
@@ -42,7 +43,7 @@ public partial class Uploadify : System.Web.UI.Page
                             type += ";";
                     }
                 }
-                else
+                else if (type == "")
                 {
                     DirExr = m_FileExtArr.Split('|');
                     for (i = 0; i < DirExr.Length; i++)

@@ -1,0 +1,14 @@
+CREATE TABLE ZL_User (UserID INTEGER PRIMARY KEY AUTOINCREMENT, UserName TEXT UNIQUE, UserPwd TEXT, Email TEXT, Status INT DEFAULT 0, CheckNum TEXT, seturl TEXT DEFAULT '', PayPassWord TEXT, LastLoginTimes DATETIME DEFAULT CURRENT_TIMESTAMP);
+CREATE TABLE ZL_UserBase (UserId INTEGER PRIMARY KEY, Address TEXT, BirthDay TEXT, FaceHeight INT, FaceWidth INT, UserFace TEXT, Fax TEXT, HomePage TEXT, ICQ TEXT, HomePhone TEXT, IDCard TEXT, Mobile TEXT, MSN TEXT, OfficePhone TEXT, Privating INT, PHS TEXT, QQ TEXT, Sign TEXT, TrueName TEXT, UC TEXT, UserSex BIT, Yahoo TEXT, ZipCode TEXT, HoneyName TEXT, CardType TEXT, Position TEXT, CompanyName TEXT, Email TEXT);
+CREATE TABLE ZL_QrCode (ID INTEGER PRIMARY KEY AUTOINCREMENT, ImageUrl TEXT, CreateTime DATETIME, CodeType TEXT, CodeLevel TEXT, CodeVersion TEXT, CodeContents TEXT, Type INT);
+CREATE TABLE ZL_OrderInfo (id INTEGER PRIMARY KEY AUTOINCREMENT, Receiver TEXT, Jiedao TEXT, Email TEXT, Payment INT, Invoice TEXT, ColonelTime DATETIME, Deliverytime INT, Phone TEXT, ZipCode TEXT, Mobile INT, MobileNum TEXT, Delivery INT, OrderNo TEXT, Reuser TEXT, Rename TEXT, SId INT, Guojia TEXT, Shengfen TEXT, Chengshi TEXT, Diqu TEXT, Outstock INT, Ordermessage TEXT, Merchandiser TEXT, Internalrecords TEXT, Ordersamount REAL, Receivablesamount REAL, Specifiedprice REAL, Freight REAL, Developedvotes INT, OrderStatus INT, Paymentstatus INT, StateLogistics INT, Signed INT, Settle INT, Aside INT, Suspended INT, Ordertype INT, packID INT, AddTime DATETIME, AddUser TEXT, ReceiTime DATETIME, Deveryinfo TEXT, ExpressNum TEXT, Userid INT, Score INT);
+CREATE TABLE ZL_BookRead (Id INTEGER PRIMARY KEY AUTOINCREMENT, Title TEXT, EffectTime DATETIME, EndTime TEXT, Gid INT, IsAudit INT, UserId INT);
+CREATE TABLE ZL_CommonModel (GeneralID INTEGER PRIMARY KEY AUTOINCREMENT, Title TEXT);
+CREATE TABLE ZL_Commodities (ID INTEGER PRIMARY KEY AUTOINCREMENT, LinPrice REAL, Sold INT);
+CREATE TABLE ZL_GroupBuy (ID INTEGER PRIMARY KEY AUTOINCREMENT, ShopID INT, number INT, price REAL);
+CREATE TABLE ZL_IServer (QuestionId INTEGER PRIMARY KEY AUTOINCREMENT, UserId INT, Title TEXT);
+CREATE TABLE ZL_IServerReply (ID INTEGER PRIMARY KEY AUTOINCREMENT, QuestionId INT, ReadState INT DEFAULT 0);
+CREATE TABLE ZL_Manager (AdminId INTEGER PRIMARY KEY AUTOINCREMENT, AdminName TEXT UNIQUE, AdminPassword TEXT);
+CREATE TABLE ZL_ServiceSeat (S_ID INTEGER PRIMARY KEY AUTOINCREMENT, S_AdminID INT);
+CREATE TABLE ZL_OnlineCusServ (ID INTEGER PRIMARY KEY AUTOINCREMENT, S_ID INT, Status INT DEFAULT 0);
+CREATE TABLE ZL_File (ID INTEGER PRIMARY KEY AUTOINCREMENT, ExtractionCode TEXT, DownUrl TEXT, State INT, UserID INT, FileName TEXT, FileMD5 TEXT);

@@ -1,0 +1,10 @@
+using System;
+
+namespace EvreTix.Components
+{
+    public class SiteOption
+    {
+        public string UploadDir { get; set; }
+        public string UploadFileExts { get; set; }
+    }
+}

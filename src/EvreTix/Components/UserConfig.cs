@@ -1,0 +1,9 @@
+using System;
+
+namespace EvreTix.Components
+{
+    public class UserConfig
+    {
+        public double IntegralPercentage { get; set; }
+    }
+}

@@ -1,0 +1,4 @@
+public partial class User_Left
+{
+    protected global::System.Web.UI.WebControls.Image ImgCode;
+}

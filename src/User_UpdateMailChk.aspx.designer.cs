@@ -1,0 +1,4 @@
+public partial class User_UpdateMailChk
+{
+    protected global::System.Web.UI.WebControls.Label msgText;
+}
