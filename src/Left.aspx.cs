@@ -28,6 +28,7 @@ public partial class User_Left : System.Web.UI.Page
     private System.Drawing.Image SaveCode(QRCodeEncoder qrCodeEncoder, string data, System.Drawing.Image image,int Type)
     {
 
+        image.Dispose();
         image = qrCodeEncoder.Encode(data, System.Text.Encoding.Default);
         string Nodeid = Server.HtmlEncode(Request.QueryString["menu"]);
 
@@ -69,7 +70,7 @@ public partial class User_Left : System.Web.UI.Page
                     {
 
                         Response.Write(ex);
-
+                        return image;
                     }
 
                     ImgCode.ImageUrl = rpath;
@@ -113,7 +114,7 @@ public partial class User_Left : System.Web.UI.Page
             data += " 主页:http://" + homepage + ";";
         }
        
-        System.Drawing.Image image = qe.Encode(Server.HtmlEncode(data), Encoding.UTF8);
+        System.Drawing.Image image = qe.Encode(data, Encoding.UTF8);
         try
         {
             Mcode.CodeType = "名片";
@@ -121,7 +122,7 @@ public partial class User_Left : System.Web.UI.Page
             Mcode.CodeVersion = version.ToString();
             Mcode.CodeContents = data;
             Mcode.Type = 1;
-            image = SaveCode(qe, Server.HtmlEncode(data), image,1);
+            image = SaveCode(qe, data, image,1);
         
 
         }

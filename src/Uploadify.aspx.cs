@@ -37,7 +37,7 @@ public partial class Uploadify : System.Web.UI.Page
                     FileExr = exts.Split('|');
                     for (i = 0; i < FileExr.Length; i++)
                     {
-                        FileExr[i].ToLower();
+                        FileExr[i] = FileExr[i].ToLower();
                         type = type + "*." + FileExr[i];
                         if (i < FileExr.Length - 1)
                             type += ";";
@@ -48,7 +48,7 @@ public partial class Uploadify : System.Web.UI.Page
                     DirExr = m_FileExtArr.Split('|');
                     for (i = 0; i < DirExr.Length; i++)
                     {
-                        DirExr[i].ToLower();
+                        DirExr[i] = DirExr[i].ToLower();
                         type = type + "*." + DirExr[i];
                         if (i < DirExr.Length - 1)
                             type += ";";
@@ -72,16 +72,18 @@ public partial class Uploadify : System.Web.UI.Page
         m_File.UserID = ull.GetLogin().UserID;
         m_File.FileName = dir;
 
-        System.IO.FileStream fs = new System.IO.FileStream("C:\\Documents and Settings\\Administrator\\桌面\\select.gif", System.IO.FileMode.Open);
-        System.IO.BinaryReader r = new System.IO.BinaryReader(fs, System.Text.Encoding.Default);
-        byte[] myByte = r.ReadBytes((int)fs.Length);
-        System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-        byte[] mybytes = md5.ComputeHash(myByte);
-        string md5value = BitConverter.ToString(mybytes).Replace("-", "");
-        m_File.FileMD5 = md5value;
-        bfile.AddFile(m_File);
-        fs.Flush();
-        r.Close();
-        fs.Close();
+        using (System.IO.FileStream fs = new System.IO.FileStream(Server.MapPath("/UploadFiles/" + ull.GetLogin().UserName + dir), System.IO.FileMode.Open))
+        using (System.IO.BinaryReader r = new System.IO.BinaryReader(fs, System.Text.Encoding.Default))
+        {
+            byte[] myByte = r.ReadBytes((int)fs.Length);
+            System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
+            byte[] mybytes = md5.ComputeHash(myByte);
+            string md5value = BitConverter.ToString(mybytes).Replace("-", "");
+            m_File.FileMD5 = md5value;
+            bfile.AddFile(m_File);
+            fs.Flush();
+            r.Close();
+            fs.Close();
+        }
     }
 }

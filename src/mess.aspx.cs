@@ -81,7 +81,7 @@ public partial class User_mess : System.Web.UI.Page
             {
                 url = "/user/iServer/FiServerInfo.aspx?QuestionId=" + bmess.Rows[i]["questionid"];
                 jsOpenWin = "top.document.getElementById('main_right').src='" + url + "'";
-                htmlCon = htmlCon + "<A href=\"javascript:void(0)\" hidefocus=\"true\" onclick=\"" + jsOpenWin + "\"><FONT color=#ff0000>" + bmess.Rows[i]["title"].ToString() + "</FONT></A><br/>";
+                htmlCon = htmlCon + "<A href=\"javascript:void(0)\" hidefocus=\"true\" onclick=\"" + jsOpenWin + "\"><FONT color=#ff0000>" + HttpUtility.HtmlEncode(bmess.Rows[i]["title"].ToString()) + "</FONT></A><br/>";
             }
         }
         if (bmess != null && bmess.Rows.Count > 0)

@@ -30,7 +30,7 @@ post() {
 }
 
 sql "INSERT INTO ZL_User (UserID, UserName, UserPwd, Status, CheckNum) VALUES (1, 'ann', 'x', 2, 'C1'), (2, 'reg', 'x', 1, 'C2'), (3, 'bob', '$(md5 bob)', 0, '');
-     INSERT INTO ZL_UserBase (UserId, TrueName, Position, CompanyName, Mobile, Email, HomePage, IDCard) VALUES (3, 'Bob', 'Boss', 'Acme', '138', 'b@x.com', 'bob.example', 'ID42');"
+     INSERT INTO ZL_UserBase (UserId, TrueName, Position, CompanyName, Mobile, Email, HomePage, IDCard) VALUES (3, 'Bob', 'Boss', 'Acme & Co', '138', 'b@x.com', 'bob.example', 'ID42');"
 
 # manage/User/AddUserCheck.aspx
 U="/manage/User/AddUserCheck.aspx?UserName=ann&CheckNum=C1"
@@ -54,8 +54,8 @@ login ann "$(md5 old)"; get "/User/UpdateMailChk.aspx?mail=b@x.com&UserName=ann"
 
 # User/Logout.aspx
 sql "UPDATE ZL_User SET LastLoginTimes = '2026-01-01 10:00:00' WHERE UserID = 1"
-login ann "$(md5 pw)"; get '/User/Logout.aspx?url=/a.aspx?x=1$$y=2'
-has "Logout redirects to the login page" "location.href='/User/login.aspx?ReturnUrl=/a.aspx?x=1&y=2'"
+login ann "$(md5 pw)"; get "/User/Logout.aspx?url=/a.aspx?n=O'Brien\$\$y=2"
+has "Logout redirects to the login page" "location.href='/User/login.aspx?ReturnUrl=/a.aspx?n=O\u0027Brien&y=2';"
 has "Logout clears the login cookie" "Set-Cookie: UserState=;"
 is "Logout moves LastLoginTimes back" "$(sql "SELECT LastLoginTimes FROM ZL_User WHERE UserID = 1")" "2026-01-01 09:57:00"
 
@@ -81,7 +81,8 @@ is "SetSecondPWDWeb close takes only it out" "$(sql "SELECT seturl FROM ZL_User 
 # User/Left.aspx
 get /User/Left.aspx; IMG=$(sed -n 's/.*id="ImgCode" src="\([^"]*\)".*/\1/p' "$OUT")
 [ -s "$T/site$IMG" ]; ok "Left saves the QR image" $?
-is "Left stores the code" "$(sql "SELECT '/UploadFiles/' || ImageUrl, CodeContents LIKE 'MECARD: N:Bob; TITLE:Boss; ORG:Acme;%' FROM ZL_QrCode")" "$IMG|1"
+zbarimg -q --raw "$T/site$IMG" 2>/dev/null | grep -qF " ORG:Acme & Co;"; ok "Left's QR code holds the card as typed" $?
+is "Left stores the code" "$(sql "SELECT '/UploadFiles/' || ImageUrl, CodeContents LIKE 'MECARD: N:Bob; TITLE:Boss; ORG:Acme & Co;%' FROM ZL_QrCode")" "$IMG|1"
 
 # User/PromotionPage.aspx
 get "/User/PromotionPage.aspx?ID=7"; has "PromotionPage posts Promotion" 'name="Promotion" id="Promotion" value="7"'
@@ -99,11 +100,11 @@ is "AddUserOrder stores the order" "$(sql "SELECT Receiver, Userid, Ordersamount
 
 # User/mess.aspx
 get "/User/mess.aspx?c=order"; is "mess counts today's orders" "$(tail -n1 "$OUT")" 1
-sql "INSERT INTO ZL_IServer (QuestionId, UserId, Title) VALUES (1, 3, 'Q one'), (2, 3, 'Q two');
+sql "INSERT INTO ZL_IServer (QuestionId, UserId, Title) VALUES (1, 3, 'Q & one'), (2, 3, 'Q two');
      INSERT INTO ZL_IServerReply (QuestionId, ReadState) VALUES (1, 0), (1, 0), (2, 1);
      INSERT INTO ZL_Manager (AdminName, AdminPassword) VALUES ('admin', 'h1'); INSERT INTO ZL_ServiceSeat (S_ID, S_AdminID) VALUES (4, 1);
      INSERT INTO ZL_OnlineCusServ (S_ID, Status) VALUES (4, 0), (4, 0), (4, 1);"
-get "/User/mess.aspx?c=mess"; has "mess lists the unread replies" "1\$\$\$"; has "mess links the question" "QuestionId=1'\"><FONT color=#ff0000>Q one<"
+get "/User/mess.aspx?c=mess"; has "mess lists the unread replies" "1\$\$\$"; has "mess links the question" "QuestionId=1'\"><FONT color=#ff0000>Q &amp; one<"
 login ann "$(md5 new1)"; get "/User/mess.aspx?c=mess"; is "mess: a member with none" "$(tail -n1 "$OUT")" 0
 rm -f "$JAR"; printf '127.0.0.1\tFALSE\t/\tFALSE\t0\tManageState\tAdminName=admin&Password=h1\n' > "$JAR"
 get "/User/mess.aspx?c=show"; is "mess shows the waiting chats of the seat" "$(tail -n1 "$OUT")" "2|4"

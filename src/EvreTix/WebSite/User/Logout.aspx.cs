@@ -52,7 +52,7 @@ namespace EvreTix.WebSite.User
                 }
                 if (!string.IsNullOrEmpty(url))
                 {
-                    Response.Write("<script>function gotourl(){location.href='/User/login.aspx?ReturnUrl=" + url + "';}setTimeout(\"gotourl();\", 500);</script>");
+                    Response.Write("<script>function gotourl(){location.href='/User/login.aspx?ReturnUrl=" + HttpUtility.JavaScriptStringEncode(url) + "';}setTimeout(\"gotourl();\", 500);</script>");
                 }
                 else
                     Response.Write("<script>function gotourl(){location.href='/User/login.aspx';}setTimeout(\"gotourl();\", 500);</script>");
