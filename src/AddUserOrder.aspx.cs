@@ -30,21 +30,21 @@ public class User_AddUserOrder : BasePage
     protected HtmlForm form1;
 
     B_User bu = new B_User();
-    B_UserOrderList OCl = new B_UserOrderList();
+    B_UserOrderList orderBll = new B_UserOrderList();
 
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)
         {
-            string PageType = Request.CurrentExecutionFilePath;
-            DataTable seturl = Sql.Sel("ZL_User", "UserID=" + currentUser, "");
-            if (seturl.Rows.Count != 0)
+            string pagePath = Request.CurrentExecutionFilePath;
+            DataTable userTable = Sql.Sel("ZL_User", "UserID=" + currentUser, "");
+            if (userTable.Rows.Count != 0)
             {
-                string SelectType = seturl.Rows[0]["seturl"].ToString();
-                string[] Type = SelectType.Split(',');
-                for (int i = 0; i < Type.Length; i++)
+                string seturl = userTable.Rows[0]["seturl"].ToString();
+                string[] urls = seturl.Split(',');
+                for (int i = 0; i < urls.Length; i++)
                 {
-                    if (Type[i].ToLower() == PageType.ToLower())
+                    if (urls[i].ToLower() == pagePath.ToLower())
                     {
                         DV_show.Visible = false;
                         Login.Visible = true;
@@ -72,8 +72,8 @@ public class User_AddUserOrder : BasePage
     }
     protected void TextBox2_TextChanged(object sender, EventArgs e)
     {
-        string u = TextBox1.Text;
-        int userid = bu.GetUserAllUserID(u);
+        string userName = TextBox1.Text;
+        int userid = bu.GetUserAllUserID(userName);
         if (userid == 0)
         {
             TextBox2.Text = "没有对应用户";
@@ -106,9 +106,9 @@ public class User_AddUserOrder : BasePage
     public void Add()
     {
         M_UserOrderList p = new M_UserOrderList();
-        string s = TextBox1.Text;
+        string userName = TextBox1.Text;
 
-        int uid = bu.GetUserAllUserID(s);
+        int uid = bu.GetUserAllUserID(userName);
         double price = Convert.ToDouble(TextBox3.Text);
         int number = Convert.ToInt32(TextBox6.Text);
         double OrderAmounts = price * number;
@@ -160,6 +160,6 @@ public class User_AddUserOrder : BasePage
         p.ExpressNum = "454545";
         p.Userid = uid;
         p.Score = DataConverter.CLng(TextBox7.Text);
-        OCl.Add(p);
+        orderBll.Add(p);
     }
 }

@@ -52,13 +52,13 @@ public partial class User_Left : System.Web.UI.Page
                         Directory.CreateDirectory(Server.MapPath(SiteConfig.SiteOption.UploadDir + "/QrCode"));
 
                     }
-                    string aa = Convert.ToString(DateTime.Now.Year) + Convert.ToString(DateTime.Now.Month) +
+                    string timeStamp = Convert.ToString(DateTime.Now.Year) + Convert.ToString(DateTime.Now.Month) +
                                 Convert.ToString(DateTime.Now.Day) +
                                 Convert.ToString(DateTime.Now.Hour) + Convert.ToString(DateTime.Now.Minute) +
                                 Convert.ToString(DateTime.Now.Second) +
                                 Convert.ToString(DateTime.Now.Millisecond);
                                 
-                    string rpath = SiteConfig.SiteOption.UploadDir + "/QrCode/" + aa + random_filename + exName;
+                    string rpath = SiteConfig.SiteOption.UploadDir + "/QrCode/" + timeStamp + random_filename + exName;
 
                     try
                     {
@@ -74,7 +74,7 @@ public partial class User_Left : System.Web.UI.Page
                     }
 
                     ImgCode.ImageUrl = rpath;
-                    Mcode.ImageUrl = "QrCode/" + aa + random_filename + exName;
+                    Mcode.ImageUrl = "QrCode/" + timeStamp + random_filename + exName;
                     Mcode.CreateTime = System.DateTime.Now;
                     Bcode.GetInsert(Mcode);
 

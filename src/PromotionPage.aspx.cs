@@ -10,11 +10,11 @@ public partial class User_PromotionPage : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        StringBuilder split = new StringBuilder();
-        split.Append("<form name='myForm' action='Register.aspx' method='post' >");
-        split.Append("<input type=\"hidden\" name=\"Promotion\" id=\"Promotion\" value=\"" + HttpUtility.HtmlAttributeEncode(Request.QueryString["ID"]) + "\" />");
-        split.Append("</form>");
-        Response.Write(split.ToString());
+        StringBuilder html = new StringBuilder();
+        html.Append("<form name='myForm' action='Register.aspx' method='post' >");
+        html.Append("<input type=\"hidden\" name=\"Promotion\" id=\"Promotion\" value=\"" + HttpUtility.HtmlAttributeEncode(Request.QueryString["ID"]) + "\" />");
+        html.Append("</form>");
+        Response.Write(html.ToString());
         Response.Write("<script>window.myForm.submit();  </script>");
     }
 }

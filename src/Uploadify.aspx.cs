@@ -11,7 +11,7 @@ public partial class Uploadify : System.Web.UI.Page
     public string MaxSize = string.Empty;
     protected string type = string.Empty;
     public string FileUrl = string.Empty;
-    protected EvreTix.BLL.B_User ull = new EvreTix.BLL.B_User();
+    protected EvreTix.BLL.B_User buser = new EvreTix.BLL.B_User();
     protected EvreTix.BLL.B_File bfile = new EvreTix.BLL.B_File();
     protected EvreTix.Model.User.M_File m_File = new EvreTix.Model.User.M_File();
     private string m_FileExtArr;
@@ -21,8 +21,8 @@ public partial class Uploadify : System.Web.UI.Page
         if (Request["content"] != null && Request["content"] != "")
         {
             string[] strArr = Request["content"].Split(',');
-            string[] FileExr;
-            string[] DirExr;
+            string[] FileExts;
+            string[] DefaultExts;
             int i;
             foreach (string s in strArr)
             {
@@ -34,23 +34,23 @@ public partial class Uploadify : System.Web.UI.Page
                 {
                     string exts = (s.Split('=')[1] == "*" || s.Split('=')[1] == "") ? m_FileExtArr : s.Split('=')[1];
                     type = "";
-                    FileExr = exts.Split('|');
-                    for (i = 0; i < FileExr.Length; i++)
+                    FileExts = exts.Split('|');
+                    for (i = 0; i < FileExts.Length; i++)
                     {
-                        FileExr[i] = FileExr[i].ToLower();
-                        type = type + "*." + FileExr[i];
-                        if (i < FileExr.Length - 1)
+                        FileExts[i] = FileExts[i].ToLower();
+                        type = type + "*." + FileExts[i];
+                        if (i < FileExts.Length - 1)
                             type += ";";
                     }
                 }
                 else if (type == "")
                 {
-                    DirExr = m_FileExtArr.Split('|');
-                    for (i = 0; i < DirExr.Length; i++)
+                    DefaultExts = m_FileExtArr.Split('|');
+                    for (i = 0; i < DefaultExts.Length; i++)
                     {
-                        DirExr[i] = DirExr[i].ToLower();
-                        type = type + "*." + DirExr[i];
-                        if (i < DirExr.Length - 1)
+                        DefaultExts[i] = DefaultExts[i].ToLower();
+                        type = type + "*." + DefaultExts[i];
+                        if (i < DefaultExts.Length - 1)
                             type += ";";
                     }
                 }
@@ -64,15 +64,15 @@ public partial class Uploadify : System.Web.UI.Page
     }
     protected void AddCloud(string dir)
     {
-        string url = "http://" + HttpContext.Current.Request.Url.Authority.ToString() + "/UploadFiles/" + ull.GetLogin().UserName;
+        string url = "http://" + HttpContext.Current.Request.Url.Authority.ToString() + "/UploadFiles/" + buser.GetLogin().UserName;
 
         m_File.ExtractionCode = EvreTix.Common.function.GetRandomString(8);
         m_File.DownUrl = url + dir;
         m_File.State = 0;
-        m_File.UserID = ull.GetLogin().UserID;
+        m_File.UserID = buser.GetLogin().UserID;
         m_File.FileName = dir;
 
-        using (System.IO.FileStream fs = new System.IO.FileStream(Server.MapPath("/UploadFiles/" + ull.GetLogin().UserName + dir), System.IO.FileMode.Open))
+        using (System.IO.FileStream fs = new System.IO.FileStream(Server.MapPath("/UploadFiles/" + buser.GetLogin().UserName + dir), System.IO.FileMode.Open))
         using (System.IO.BinaryReader r = new System.IO.BinaryReader(fs, System.Text.Encoding.Default))
         {
             byte[] myByte = r.ReadBytes((int)fs.Length);

@@ -22,10 +22,10 @@ public partial class User_ViewColonePrice : System.Web.UI.Page
             lblOl.Text = model.LinPrice.ToString("0.00");
             lblNum.Text = model.Sold.ToString();
             // 当前份数价格
-            double pr = DataConverter.CDouble(Groupbuy.GetCurrentPrice(model.ID, model.Sold));
-            if (pr > 0)
+            double price = DataConverter.CDouble(Groupbuy.GetCurrentPrice(model.ID, model.Sold));
+            if (price > 0)
             {
-                lblPrice.Text = pr.ToString("0.00");
+                lblPrice.Text = price.ToString("0.00");
             }
             else
             {
@@ -33,29 +33,29 @@ public partial class User_ViewColonePrice : System.Web.UI.Page
             }
             DataTable dt = Groupbuy.GetGroupBuyByShopID(productID);
             view.InnerHtml = "<div><table width='80%' ><tr>";
-            string s0 = "<td  id='id0'>价格:</td>";
-            string s1 = "<td >人数:</td>";
+            string priceRow = "<td  id='id0'>价格:</td>";
+            string numberRow = "<td >人数:</td>";
             if (dt != null)
             {
                 int i = 1;
                 foreach (DataRow dr in dt.Rows)
                 {
-                    s0 += "<td id='id1'  style='position:relative;background-color:#C" + 2 * (dt.Rows.Count - i + 2) + "0;height:25px;' align='center' >￥"
+                    priceRow += "<td id='id1'  style='position:relative;background-color:#C" + 2 * (dt.Rows.Count - i + 2) + "0;height:25px;' align='center' >￥"
                           + DataConverter.CDouble(dr["price"]).ToString("0.00") + "元";
-                    s1 += "<td align='center' style='position:relative;height:25px;' ><span style='float:left'>" + dr["number"] + "人</span>";
+                    numberRow += "<td align='center' style='position:relative;height:25px;' ><span style='float:left'>" + dr["number"] + "人</span>";
                     if (model.Sold != 0 && model.Sold >= DataConverter.CLng(dr["number"]) && dt.Rows.Count > i && model.Sold <= DataConverter.CLng(dt.Rows[i]["number"]))
                     {
                         //结果为进度比例，如33.0%,则值为0.33
-                        double bfb = (DataConverter.CDouble(model.Sold) - DataConverter.CDouble(dr["number"])) / (DataConverter.CDouble(dt.Rows[i]["number"]) - DataConverter.CDouble(dr["number"]));
-                        s0 += "<img  src='/App_Themes/AdminDefaultTheme/images/Current.png' style='position:absolute;top:21px; left:" + bfb * 100 + "%;'>";
+                        double progress = (DataConverter.CDouble(model.Sold) - DataConverter.CDouble(dr["number"])) / (DataConverter.CDouble(dt.Rows[i]["number"]) - DataConverter.CDouble(dr["number"]));
+                        priceRow += "<img  src='/App_Themes/AdminDefaultTheme/images/Current.png' style='position:absolute;top:21px; left:" + progress * 100 + "%;'>";
                     }
-                    s0 += "</td>";
-                    s1 += "</td>";
+                    priceRow += "</td>";
+                    numberRow += "</td>";
                     i++;
                 }
 
             }
-            view.InnerHtml += s0 + "</tr><tr>" + s1 + " </tr></table></div>";
+            view.InnerHtml += priceRow + "</tr><tr>" + numberRow + " </tr></table></div>";
         }
         else
         {

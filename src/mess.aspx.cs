@@ -11,7 +11,7 @@ using EvreTix.Model;
 
 public partial class User_mess : System.Web.UI.Page
 {
-    B_IServerReply breplay = new B_IServerReply();
+    B_IServerReply breply = new B_IServerReply();
     B_User buser = new B_User();
     B_OrderList bol = new B_OrderList();
     protected void Page_Load(object sender, EventArgs e)
@@ -32,10 +32,10 @@ public partial class User_mess : System.Web.UI.Page
 
     private void GetOrderinfo() 
     {
-        System.Data.DataTable bb = new System.Data.DataTable();
-        bb = bol.GetOrderBytime(System.DateTime.Now.ToShortDateString());
+        System.Data.DataTable orders = new System.Data.DataTable();
+        orders = bol.GetOrderBytime(System.DateTime.Now.ToShortDateString());
         
-        Response.Write(bb.Rows.Count);
+        Response.Write(orders.Rows.Count);
     
     } 
     private void GetSeatinfo() 
@@ -50,14 +50,14 @@ public partial class User_mess : System.Web.UI.Page
         int layCount = 0;
         if (madmin != null && madmin.AdminId > 0) 
         {
-            EvreTix.Model.M_ServiceSeat mservies = new EvreTix.Model.M_ServiceSeat();
-            mservies = bseat.GetSelectByaid(madmin.AdminId);
-            if (mservies != null && mservies.S_ID > 0) 
+            EvreTix.Model.M_ServiceSeat mseat = new EvreTix.Model.M_ServiceSeat();
+            mseat = bseat.GetSelectByaid(madmin.AdminId);
+            if (mseat != null && mseat.S_ID > 0) 
             {
-                if (bonli.GetCharList(mservies.S_ID .ToString())!=null) 
+                if (bonli.GetCharList(mseat.S_ID .ToString())!=null) 
                 {
-                    layCount = bonli.GetCharList(mservies.S_ID.ToString()).Rows.Count;
-                    textContext = textContext + layCount + "|" + mservies.S_ID;
+                    layCount = bonli.GetCharList(mseat.S_ID.ToString()).Rows.Count;
+                    textContext = textContext + layCount + "|" + mseat.S_ID;
                 }
             }
         
@@ -73,7 +73,7 @@ public partial class User_mess : System.Web.UI.Page
         string htmlCon = "";
         DataTable bmess =new DataTable ();
 
-        bmess = breplay.GetReadMess(0, buser.GetLogin().UserID);
+        bmess = breply.GetReadMess(0, buser.GetLogin().UserID);
 
         if (bmess != null && bmess.Rows.Count > 0) 
         {

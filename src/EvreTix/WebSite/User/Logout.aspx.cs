@@ -25,16 +25,16 @@ namespace EvreTix.WebSite.User
             api.Logout(model.UserName);//退出通行证系统
             if (Request.QueryString["menu"] != "api"&&ApiCfg.Discuz=="True")//同步远程
             {
-                string strScript = "";
+                string logoutUrl = "";
                 if(ConfigurationManager.AppSettings["UC_API"].IndexOf("/uc_server")>-1)
                 {
-                  strScript = ConfigurationManager.AppSettings["UC_API"].Replace("/uc_server", "") + "/logging.php?action=logout&formhash=formhash";
+                  logoutUrl = ConfigurationManager.AppSettings["UC_API"].Replace("/uc_server", "") + "/logging.php?action=logout&formhash=formhash";
                 }
                 else
                 {
-                    strScript = ConfigurationManager.AppSettings["UC_API"].Replace("/ucenter", "") + "/bbs/logging.php?action=logout&formhash=formhash";
+                    logoutUrl = ConfigurationManager.AppSettings["UC_API"].Replace("/ucenter", "") + "/bbs/logging.php?action=logout&formhash=formhash";
                 }
-                this.Response.Write("<iframe name=\"pasd\" id=\"pasd\" width=\"0px\" height=\"0px\" src=\"" + strScript + "\"></iframe>");
+                this.Response.Write("<iframe name=\"pasd\" id=\"pasd\" width=\"0px\" height=\"0px\" src=\"" + logoutUrl + "\"></iframe>");
 
             }
             if (model.UserID > 0)
