@@ -39,8 +39,7 @@ public class User_FindPwd : System.Web.UI.Page
             }           
             else
             {
-                string Way = userMod.seturl;
-                DateTime datetime = DataConverter.CDate(Way.Split(',')[1].ToString());
+                DateTime datetime = DataConverter.CDate(userMod.seturl.Split(',')[1]);
                 if (datetime.AddDays(1) < DateTime.Now)
                 {
                     changpwd_div.Visible = false;

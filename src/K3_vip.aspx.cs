@@ -47,14 +47,14 @@ public class User_K3_vip : System.Web.UI.Page
             cmdText = "select count(*) from icvip where FName=@FName";
             SqlCommand vComm = new SqlCommand(cmdText, Conn);
             vComm.CommandType = CommandType.Text;
-            vComm.Parameters.AddWithValue("@FName", (object)b_User.GetLogin().UserName ?? "");
+            vComm.Parameters.AddWithValue("@FName", b_User.GetLogin().UserName ?? "");
             if (Convert.ToInt32(vComm.ExecuteScalar()) > 0)
             {
                 cmdText = "update icvip set FMobile=@FMobile where FName=@FName";              
                 SqlCommand vComm1 = new SqlCommand(cmdText, Conn);
                 vComm1.CommandType = CommandType.Text;
-                vComm1.Parameters.AddWithValue("@FMobile", (object)m_Uinfo.Mobile ?? "");
-                vComm1.Parameters.AddWithValue("@FName", (object)b_User.GetLogin().UserName ?? "");
+                vComm1.Parameters.AddWithValue("@FMobile", m_Uinfo.Mobile ?? "");
+                vComm1.Parameters.AddWithValue("@FName", b_User.GetLogin().UserName ?? "");
                 vComm1.ExecuteScalar();
             }
             else 
@@ -70,7 +70,7 @@ public class User_K3_vip : System.Web.UI.Page
                 //会员卡号
                 cmdText = "select max(fvipnumber) from icvip";
                 SqlCommand vComm2 = new SqlCommand(cmdText, Conn);
-                vComm1.CommandType = CommandType.Text;
+                vComm2.CommandType = CommandType.Text;
                 Int64 FVIPNumber = Convert.ToInt64(vComm2.ExecuteScalar()) + 1;
 
                 //姓名
@@ -90,9 +90,9 @@ public class User_K3_vip : System.Web.UI.Page
                 SqlCommand vComm3 = new SqlCommand(cmdText, Conn);
                 vComm3.CommandType = CommandType.Text;
                 vComm3.CommandTimeout = 300;
-                vComm3.Parameters.AddWithValue("@FName", (object)FName ?? "");
+                vComm3.Parameters.AddWithValue("@FName", FName ?? "");
                 vComm3.Parameters.AddWithValue("@FVIPID", FVIPID);
-                vComm3.Parameters.AddWithValue("@FMobile", (object)FMobile ?? "");
+                vComm3.Parameters.AddWithValue("@FMobile", FMobile ?? "");
                 vComm3.ExecuteScalar();
                 //建立会员结束
 

@@ -30,7 +30,6 @@ public partial class User_Left : System.Web.UI.Page
 
         image.Dispose();
         image = qrCodeEncoder.Encode(data, System.Text.Encoding.Default);
-        string Nodeid = Server.HtmlEncode(Request.QueryString["menu"]);
 
         using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(image))
         {

@@ -25,11 +25,9 @@ public partial class User_SetSecondPWDWeb : BasePage
         if (dataTable.Rows.Count != 0)
         {
 
-            string b = dataTable.Rows[0]["seturl"].ToString();
-            string a = b;
+            string seturl = dataTable.Rows[0]["seturl"].ToString();
 
-            char[] c = { ',' };
-            string[] arr = a.Split(c);
+            string[] arr = seturl.Split(',');
             for (int i = 0; i <= arr.Length - 1; i++)
             {
                 if (arr[i] + "," == fileurl) { open.Enabled = false; close.Enabled = true; }
@@ -47,9 +45,9 @@ public partial class User_SetSecondPWDWeb : BasePage
         System.Data.DataTable dataTable = EvreTix.SQLDAL.Sql.Sel("ZL_User", "UserID", userid);
 
 
-        string a = dataTable.Rows[0]["seturl"].ToString(); a = a + fileurl;
+        string seturl = dataTable.Rows[0]["seturl"].ToString(); seturl = seturl + fileurl;
 
-        BDULogic.GSManageLogic.UpdateSeturl(userid, a);
+        BDULogic.GSManageLogic.UpdateSeturl(userid, seturl);
         open.Enabled = false;
         close.Enabled = true;
 
@@ -57,26 +55,24 @@ public partial class User_SetSecondPWDWeb : BasePage
     }
     protected void close_Click(object sender, EventArgs e)
     {
-        string s = "";
+        string newSeturl = "";
 
         int userid = this.currentUser;
         string fileurl = "/user/SetSecondPwd.aspx,";
         System.Data.DataTable dataTable = EvreTix.SQLDAL.Sql.Sel("ZL_User", "UserID", userid);
         if (dataTable.Rows.Count != 0)
         {
-            string b = dataTable.Rows[0]["seturl"].ToString();
-            string a = b;
+            string seturl = dataTable.Rows[0]["seturl"].ToString();
 
 
-            char[] c = { ',' };
-            string[] arr = a.Split(c);
+            string[] arr = seturl.Split(',');
             
             for (int i = 0; i <= arr.Length - 1; i++)
             {
-                if (arr[i] != "" && (arr[i] + ",").ToLower() != fileurl.ToLower()) {s += arr[i] + ",";}
+                if (arr[i] != "" && (arr[i] + ",").ToLower() != fileurl.ToLower()) {newSeturl += arr[i] + ",";}
                 
             }
-            BDULogic.GSManageLogic.UpdateSeturl(userid, s);
+            BDULogic.GSManageLogic.UpdateSeturl(userid, newSeturl);
             open.Enabled = true;
             close.Enabled = false;
 

@@ -17,8 +17,7 @@ public partial class Subscription_Add : System.Web.UI.Page
         {
             int geneid = EvreTix.Common.DataConverter.CLng(Request.Form["GeneralID"]);
             string rurl = ScriptReturnUrl(Request.Form["ReturnUrl"]);
-            EvreTix.Model.M_BookRead bmodel = new EvreTix.Model.M_BookRead();
-            bmodel = bread.GetSelectByGidAndUserid(geneid, buser.GetLogin().UserID,0);
+            EvreTix.Model.M_BookRead bmodel = bread.GetSelectByGidAndUserid(geneid, buser.GetLogin().UserID,0);
             if (bmodel != null && bmodel.Id > 0)
             {
                 if (!string.IsNullOrEmpty(rurl))
@@ -32,8 +31,7 @@ public partial class Subscription_Add : System.Web.UI.Page
                 
                 return;
             }
-            EvreTix.Model.M_CommonData comm = new EvreTix.Model.M_CommonData();
-            comm = bcontent.GetCommonData(geneid);
+            EvreTix.Model.M_CommonData comm = bcontent.GetCommonData(geneid);
             if (comm != null && comm.GeneralID > 0)
             {
                 bmodel.Title = comm.Title;

@@ -64,7 +64,7 @@ public partial class Uploadify : System.Web.UI.Page
     }
     protected void AddCloud(string dir)
     {
-        string url = "http://" + HttpContext.Current.Request.Url.Authority.ToString() + "/UploadFiles/" + buser.GetLogin().UserName;
+        string url = "http://" + HttpContext.Current.Request.Url.Authority + "/UploadFiles/" + buser.GetLogin().UserName;
 
         m_File.ExtractionCode = EvreTix.Common.function.GetRandomString(8);
         m_File.DownUrl = url + dir;

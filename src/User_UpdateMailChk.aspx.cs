@@ -16,8 +16,7 @@ public partial class User_UpdateMailChk : System.Web.UI.Page
         {
             if (!string.IsNullOrEmpty(Request.QueryString["mail"]) && !string.IsNullOrEmpty(Request.QueryString["UserName"]))
             {
-                EvreTix.Model.M_UserInfo minfo = new EvreTix.Model.M_UserInfo();
-                minfo = buser.GetLogin();
+                EvreTix.Model.M_UserInfo minfo = buser.GetLogin();
                 string email = Request.QueryString["mail"];
 
                 if (minfo.UserName == Request.QueryString["UserName"])  

@@ -22,7 +22,7 @@ public partial class User_ViewColonePrice : System.Web.UI.Page
             lblOl.Text = model.LinPrice.ToString("0.00");
             lblNum.Text = model.Sold.ToString();
             // 当前份数价格
-            double price = DataConverter.CDouble(Groupbuy.GetCurrentPrice(model.ID, model.Sold));
+            double price = Groupbuy.GetCurrentPrice(model.ID, model.Sold);
             if (price > 0)
             {
                 lblPrice.Text = price.ToString("0.00");

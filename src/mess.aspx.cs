@@ -32,8 +32,7 @@ public partial class User_mess : System.Web.UI.Page
 
     private void GetOrderinfo() 
     {
-        System.Data.DataTable orders = new System.Data.DataTable();
-        orders = bol.GetOrderBytime(System.DateTime.Now.ToShortDateString());
+        System.Data.DataTable orders = bol.GetOrderBytime(System.DateTime.Now.ToShortDateString());
         
         Response.Write(orders.Rows.Count);
     
@@ -43,15 +42,13 @@ public partial class User_mess : System.Web.UI.Page
         B_OnlineCusServ bonli = new B_OnlineCusServ();
         B_Admin badmin = new B_Admin();
         B_ServiceSeat bseat=new B_ServiceSeat();
-        M_AdminInfo madmin = new M_AdminInfo();
-        madmin = badmin.GetAdminLogin();
+        M_AdminInfo madmin = badmin.GetAdminLogin();
         string textContext = "";
 
         int layCount = 0;
         if (madmin != null && madmin.AdminId > 0) 
         {
-            EvreTix.Model.M_ServiceSeat mseat = new EvreTix.Model.M_ServiceSeat();
-            mseat = bseat.GetSelectByaid(madmin.AdminId);
+            EvreTix.Model.M_ServiceSeat mseat = bseat.GetSelectByaid(madmin.AdminId);
             if (mseat != null && mseat.S_ID > 0) 
             {
                 if (bonli.GetCharList(mseat.S_ID .ToString())!=null) 
@@ -71,9 +68,7 @@ public partial class User_mess : System.Web.UI.Page
         string jsOpenWin = null;
         int i;
         string htmlCon = "";
-        DataTable bmess =new DataTable ();
-
-        bmess = breply.GetReadMess(0, buser.GetLogin().UserID);
+        DataTable bmess = breply.GetReadMess(0, buser.GetLogin().UserID);
 
         if (bmess != null && bmess.Rows.Count > 0) 
         {

@@ -48,7 +48,7 @@ namespace EvreTix.WebSite.User
                 string url = "";
                 if (!string.IsNullOrEmpty(Request.QueryString["url"]))
                 {
-                    url = Request.QueryString["url"].ToString().Replace("$$","&");
+                    url = Request.QueryString["url"].Replace("$$","&");
                 }
                 if (!string.IsNullOrEmpty(url))
                 {
